@@ -1,0 +1,9 @@
+namespace Welbetor.IA.iPCS.UACS.CommonData
+{
+    /// <summary>
+    /// 再取得条件
+    /// </summary>
+    public class RetryCondition
+    {
+    }
+}
