@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.ServiceModel;
 using System.ServiceModel.Description;
 using Welbetor.IA.iPCS.UACS.WCFCommonLibrary;
 using Xunit;
