@@ -95,6 +95,7 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary
                         var serializeJsonNet = new JsonSerializer
                         {
                             TypeNameHandling = TypeNameHandling.Auto,
+                            SerializationBinder = new MessageFormatSerializationBinder(),
                             Formatting = Formatting.None,
                             NullValueHandling = NullValueHandling.Ignore
                         };

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
+using Newtonsoft.Json;
 using Welbetor.IA.iPCS.UACS.CommonData;
 using Welbetor.IA.iPCS.UACS.WCFCommonLibrary;
 using Xunit;
@@ -39,14 +41,26 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary.Tests
         [Fact]
         public void ObjectListReadsBackAsOriginalTypes()
         {
-            var src = new List<object> { new DateCondition(), new UserCondition() };
+            var src = new List<object> { new DateCondition(), new UserCondition(), new List<string> { "a" } };
 
             MessageFormat.SerializeDataContract(src, out byte[] data);
             MessageFormat.DeserializeDataContract(data, out List<object> result);
 
             Assert.Collection(result,
                 item => Assert.IsType<DateCondition>(item),
-                item => Assert.IsType<UserCondition>(item));
+                item => Assert.IsType<UserCondition>(item),
+                item => Assert.Equal(new List<string> { "a" }, item));
+        }
+
+        /// <summary>
+        /// 本製品外の型名を含むデータは、その型を生成せずに例外となること
+        /// </summary>
+        [Fact]
+        public void ForeignTypeNameIsRefused()
+        {
+            byte[] data = Encoding.UTF8.GetBytes("[{\"$type\":\"System.Text.StringBuilder, mscorlib\"}]");
+
+            Assert.Throws<JsonSerializationException>(() => MessageFormat.DeserializeDataContract(data, out List<object> result));
         }
 
         /// <summary>
