@@ -66,21 +66,23 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary
         /// 取得失敗した場合は空文字とする。</returns>
         private static string GetConfigFolderPath()
         {
-            RegistryKey regKey = Registry.LocalMachine.OpenSubKey(RegYkgwUacsCommon, false);
-            if (regKey == null)
+            using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(RegYkgwUacsCommon, false))
             {
-                return string.Empty;
-            }
-            else
-            {
-                object configFolder = regKey.GetValue(RegYkgwUacsFolder);
-                if (configFolder == null)
+                if (regKey == null)
                 {
                     return string.Empty;
                 }
                 else
                 {
-                    return (string)configFolder;
+                    object configFolder = regKey.GetValue(RegYkgwUacsFolder);
+                    if (configFolder == null)
+                    {
+                        return string.Empty;
+                    }
+                    else
+                    {
+                        return (string)configFolder;
+                    }
                 }
             }
         }
