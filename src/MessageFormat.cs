@@ -23,9 +23,9 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary
         /// <param name="serializedData">serialized data.</param>
         public static void SerializeDataContract<T>(T src, out byte[] serializedData)
         {
-            using (MemoryStream messageStrema = new MemoryStream())
+            using (MemoryStream messageStream = new MemoryStream())
             {
-                using (StreamWriter sw = new StreamWriter(messageStrema))
+                using (StreamWriter sw = new StreamWriter(messageStream))
                 {
                     var serializeJsonNet = new JsonSerializer
                     {
@@ -36,9 +36,9 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary
                     serializeJsonNet.Serialize(sw, src);
                     sw.Flush();
 
-                    if (messageStrema.Length <= MinCompressionSizeEdge)
+                    if (messageStream.Length <= MinCompressionSizeEdge)
                     {
-                        serializedData = messageStrema.ToArray();
+                        serializedData = messageStream.ToArray();
                     }
                     else
                     {
@@ -46,8 +46,8 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary
                         {
                             using (GZipStream zipStream = new GZipStream(compStream, CompressionMode.Compress))
                             {
-                                messageStrema.Position = 0;
-                                messageStrema.CopyTo(zipStream);
+                                messageStream.Position = 0;
+                                messageStream.CopyTo(zipStream);
                                 zipStream.Close();
                                 serializedData = compStream.ToArray();
                             }
@@ -70,7 +70,7 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary
                 throw new ArgumentNullException("dataSource");
             }
 
-            using (MemoryStream messageStrema = new MemoryStream())
+            using (MemoryStream messageStream = new MemoryStream())
             {
                 if (IsGzippedStream(dataSource))
                 {
@@ -78,17 +78,17 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary
                     {
                         using (GZipStream zipStream = new GZipStream(compStream, CompressionMode.Decompress))
                         {
-                            zipStream.CopyTo(messageStrema);
+                            zipStream.CopyTo(messageStream);
                         }
                     }
                 }
                 else
                 {
-                    messageStrema.Write(dataSource, 0, dataSource.Length);
+                    messageStream.Write(dataSource, 0, dataSource.Length);
                 }
 
-                messageStrema.Position = 0;
-                using (StreamReader sr = new StreamReader(messageStrema))
+                messageStream.Position = 0;
+                using (StreamReader sr = new StreamReader(messageStream))
                 {
                     using (var reader = new JsonTextReader(sr))
                     {
