@@ -12,14 +12,14 @@ namespace Example
         /// <summary>
         /// ファイルがあればその内容を、なければ空のストリームとエラーを返します。
         /// </summary>
-        public AlarmDataReply GetBackupAlarmData(AlarmDataRequest backupFileReqeust)
+        public AlarmDataReply GetBackupAlarmData(AlarmDataRequest backupFileRequest)
         {
-            if (!File.Exists(backupFileReqeust.FileName))
+            if (!File.Exists(backupFileRequest.FileName))
             {
                 // WCFはnullのストリームを送れないため空のストリームを返す
                 return new AlarmDataReply { RtnCode = UACSRtnCode.Error, AlarmData = Stream.Null };
             }
-            return new AlarmDataReply { RtnCode = UACSRtnCode.Success, AlarmData = File.OpenRead(backupFileReqeust.FileName) };
+            return new AlarmDataReply { RtnCode = UACSRtnCode.Success, AlarmData = File.OpenRead(backupFileRequest.FileName) };
         }
     }
 }

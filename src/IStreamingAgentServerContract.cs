@@ -11,9 +11,9 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary
         /// <summary>
         /// 警報バックアップファイルの返却を行います
         /// </summary>
-        /// <param name="backupFileReqeust">警報バックアップファイル取得リクエスト</param>
+        /// <param name="backupFileRequest">警報バックアップファイル取得リクエスト</param>
         /// <returns>警報バックアップファイルレスポンス</returns>
         [OperationContract]
-        AlarmDataReply GetBackupAlarmData(AlarmDataRequest backupFileReqeust);
+        AlarmDataReply GetBackupAlarmData(AlarmDataRequest backupFileRequest);
     }
 }

@@ -21,13 +21,13 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary.Tests
         /// </summary>
         public class BackupFileService : IStreamingAgentServerContract
         {
-            public AlarmDataReply GetBackupAlarmData(AlarmDataRequest backupFileReqeust)
+            public AlarmDataReply GetBackupAlarmData(AlarmDataRequest backupFileRequest)
             {
-                if (!File.Exists(backupFileReqeust.FileName))
+                if (!File.Exists(backupFileRequest.FileName))
                 {
                     return new AlarmDataReply { RtnCode = UACSRtnCode.Error, AlarmData = Stream.Null };
                 }
-                return new AlarmDataReply { RtnCode = UACSRtnCode.Success, AlarmData = File.OpenRead(backupFileReqeust.FileName) };
+                return new AlarmDataReply { RtnCode = UACSRtnCode.Success, AlarmData = File.OpenRead(backupFileRequest.FileName) };
             }
         }
 
