@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.UACS.WCFCommonLibrary.Tests
             Assert.Equal(gzipped, data[0] == 0x1f && data[1] == 0x8b);
             if (!gzipped)
             {
-                Assert.Equal("[\"message-0\",\"message-1\"]", System.Text.Encoding.UTF8.GetString(data));
+                Assert.Equal("[\"message-0\",\"message-1\"]", Encoding.UTF8.GetString(data));
             }
             Assert.Equal(src, result);
         }
